@@ -576,7 +576,7 @@ public class Player : MonoBehaviour
             }
         }
     private void setRewardTrue() {
-        myroadmanager.myself.Reset();
+        RoadManager.self.Reset();
         IsReward = true;
            Debug.Log("222222222aaaaaaaaaaaaaaaaaa");
         }
