@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The bombing rounds of a plane fight.
+/// The bombing rounds of a plane fight. Each round puts the bomb point ahead of the player, sends
+/// the plane's missile at it, and lays one of the player's bombs on the player's track.
 /// </summary>
 public class BombPointManager : MonoBehaviour
 {
@@ -9,4 +10,31 @@ public class BombPointManager : MonoBehaviour
     public static bool IsPointStart = false;
     public static int PointTimes = 0;
     public static int PointTotalTimes = 3;
+    public GameObject point;
+    public ProjectileTest missile;
+    public GameObject bomb;
+    public float pointDis = 50;
+    public float bombDis = 20;
+
+    void Update()
+    {
+        if (!IsPointStart || PlaneMove.PlaneState != 2 || PointTimes >= PointTotalTimes)
+        {
+            return;
+        }
+        IsPointStart = false;
+        PointTimes++;
+        float roadWide = Controller.self.roadWide;
+        Vector3 player = Player.self.transform.position;
+        point.transform.position = new Vector3((Random.Range(1, 6) - 3) * roadWide, 0, player.z + pointDis);
+        point.SetActive(true);
+
+        missile.transform.position = PlaneMove.self.transform.position;
+        missile.gameObject.SetActive(true);
+        missile.move = true;
+        missile.settarget(point);
+        missile.reset();
+
+        Instantiate(bomb, new Vector3((Controller.self.track - 3) * roadWide, 0.5f, player.z + bombDis), Quaternion.identity);
+    }
 }

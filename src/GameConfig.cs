@@ -6,9 +6,9 @@ public class GameConfig
 {
     public static CarModel[] carData = new CarModel[]
     {
-        new CarModel { life = "250", maxSpeed = "3", dMaxSpeed = "2", aSpeed = "6", oilCost = "3", control = "1" },
-        new CarModel { life = "280", maxSpeed = "4", dMaxSpeed = "3", aSpeed = "7", oilCost = "3.3", control = "2" },
-        new CarModel { life = "320", maxSpeed = "5", dMaxSpeed = "4", aSpeed = "8", oilCost = "3.6", control = "3" },
+        new CarModel { life = "300", maxSpeed = "3", dMaxSpeed = "2", aSpeed = "6", oilCost = "1.8", control = "1" },
+        new CarModel { life = "320", maxSpeed = "4", dMaxSpeed = "3", aSpeed = "7", oilCost = "2", control = "2" },
+        new CarModel { life = "350", maxSpeed = "5", dMaxSpeed = "4", aSpeed = "8", oilCost = "2.2", control = "3" },
     };
 
     // Each station stands on segment 14 of its group: (group - 1) * 217.2 + 14 * 217.2 / 16.

@@ -50,6 +50,8 @@ public class PointTrigger : MonoBehaviour {
 				explosion12.SetActive(true);
 				other.gameObject.SetActive(false);
 				point1.SetActive(false);
+				StartCoroutine(Setpoint1True());
+				StartCoroutine(SetIsPointStartTrue());
 			}
 
 		}

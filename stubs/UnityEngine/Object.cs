@@ -98,6 +98,22 @@ namespace UnityEngine
             Host.Destroy(obj);
         }
 
+        /// <summary>
+        /// Every active component of type T in the scene.
+        /// </summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in Host.objects)
+            {
+                if (go.inScene && go.activeInHierarchy && go.GetComponent<T>() != null)
+                {
+                    found.Add(go.GetComponent<T>());
+                }
+            }
+            return found.ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
         }
