@@ -43,13 +43,13 @@ public static class GameScene
     }
 
     /// <summary>
-    /// Gives each public field of type T a new placeholder, as the inspector would.
+    /// Gives each public field of type T that is still empty a new placeholder, as the inspector would.
     /// </summary>
     static void Fill<T>(object owner, Func<string, T> make)
     {
         foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
-            if (f.FieldType == typeof(T))
+            if (f.FieldType == typeof(T) && f.GetValue(owner) == null)
             {
                 f.SetValue(owner, make(f.Name));
             }
@@ -101,9 +101,9 @@ public static class GameScene
         }
 
         RoadManager roads = Make("RoadManager", null, typeof(RoadManager)).GetComponent<RoadManager>();
-        Fill(roads, Segment);
         roads.A_Road1 = Make("A_Road1");
         roads.A_Road4 = Make("A_Road4");
+        Fill(roads, Segment);
 
         GameObject sparks = Host.Prefab(Make("sparks", null, typeof(ParticleSystem)));
         Transform tire = Host.Prefab(Make("tire", null, typeof(TireTransform))).transform;
