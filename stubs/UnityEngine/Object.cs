@@ -106,9 +106,10 @@ namespace UnityEngine
             List<T> found = new List<T>();
             foreach (GameObject go in Host.objects)
             {
-                if (go.inScene && go.activeInHierarchy && go.GetComponent<T>() != null)
+                T c = go.inScene && go.activeInHierarchy ? go.GetComponent<T>() : null;
+                if (c != null)
                 {
-                    found.Add(go.GetComponent<T>());
+                    found.Add(c);
                 }
             }
             return found.ToArray();
