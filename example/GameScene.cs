@@ -112,7 +112,8 @@ public static class GameScene
         int[] ids = { 1, 2, 5, 3, 4, 6 };
         for (int i = 0; i < ids.Length; i++)
         {
-            GameObject car = Make(cars[i, 0], enemy, typeof(TriggerCheck), typeof(EnemyAI), typeof(Move));
+            // Ahead of the player on the road, clear of its car, until EnemyManager.Reset places it.
+            GameObject car = At(Make(cars[i, 0], enemy, typeof(TriggerCheck), typeof(EnemyAI), typeof(Move)), 0, 0, 250 + 45 * i);
             car.tag = "Enemy";
             Box(car, 1.2f, 1, 2.6f);
             Make(cars[i, 1], car, typeof(Animation));

@@ -393,6 +393,7 @@ public class PlaneMove : MonoBehaviour
 
         yield return new WaitForSeconds(1);
 
+        Player.IsPlane = false;
         PlaneState = 4;
         BombPointManager.PointTimes = 0;
         Constant.PLAYER_SPEED = 60;

@@ -86,9 +86,11 @@ public class PlaneTests
         Assert.Equal(1, PlaneMove.PlanebeAttacttimes);
         Assert.Equal(60, Constant.PLAYER_SPEED);
         Assert.Equal(30, Move.speed);
+        float life = Player.life;
         Vector3 at = Plane.position;
         Host.Step();
         Assert.True(Plane.position.y > at.y && Plane.position.x > at.x);
+        Assert.True(Player.life < life);
         Host.Run(4.1f);
         AssertTrafficReset();
     }

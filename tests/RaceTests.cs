@@ -28,6 +28,10 @@ public class RaceTests
         Assert.True(panel.activeSelf);
         Assert.Equal("00:00:00", panel.GetComponent<GamePanel>().time.text);
         Assert.Equal("game", SoundsManager.self.audio.clip.name);
+        foreach (Transform car in Race.Find("Enemy"))
+        {
+            Assert.Null(car.FindChild("sparks(Clone)"));
+        }
     }
 
     [Fact]
