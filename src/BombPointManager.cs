@@ -24,9 +24,8 @@ public class BombPointManager : MonoBehaviour
         }
         IsPointStart = false;
         PointTimes++;
-        float roadWide = Controller.self.roadWide;
         Vector3 player = Player.self.transform.position;
-        point.transform.position = new Vector3((Random.Range(1, 6) - 3) * roadWide, 0, player.z + pointDis);
+        point.transform.position = new Vector3(Controller.self.TrackX(Random.Range(1, 6)), 0, player.z + pointDis);
         point.SetActive(true);
 
         missile.transform.position = PlaneMove.self.transform.position;
@@ -35,6 +34,6 @@ public class BombPointManager : MonoBehaviour
         missile.settarget(point);
         missile.reset();
 
-        Instantiate(bomb, new Vector3((Controller.self.track - 3) * roadWide, 0.5f, player.z + bombDis), Quaternion.identity);
+        Instantiate(bomb, new Vector3(Controller.self.TrackX(Controller.self.track), 0.5f, player.z + bombDis), Quaternion.identity);
     }
 }

@@ -21,7 +21,7 @@ public class CoinInit : MonoBehaviour
     public void ResetPosition(int row)
     {
         Transform coins = rows[row - 1].transform;
-        coins.position = new Vector3((Random.Range(1, 6) - 3) * Controller.self.roadWide, 0.5f, Player.self.transform.position.z + firstDis + (row - 1) * spacing);
+        coins.position = new Vector3(Controller.self.TrackX(Random.Range(1, 6)), 0.5f, Player.self.transform.position.z + firstDis + (row - 1) * spacing);
         foreach (Transform coin in coins)
         {
             coin.gameObject.SetActive(true);

@@ -46,7 +46,15 @@ public class Controller : MonoBehaviour
         // On game over the ratio eases to 0, so the car coasts to a stop.
         Vector3 pos = transform.position + Vector3.forward * Constant.PLAYER_SPEED * Player.ratio * Time.deltaTime;
         float step = roadWide * 10 * Time.deltaTime;
-        pos.x = Mathf.Clamp((track - 3) * roadWide, pos.x - step, pos.x + step);
+        pos.x = Mathf.Clamp(TrackX(track), pos.x - step, pos.x + step);
         transform.position = pos;
+    }
+
+    /// <summary>
+    /// The x of track 1..5; track 3 is the middle of the road.
+    /// </summary>
+    public float TrackX(int track)
+    {
+        return (track - 3) * roadWide;
     }
 }

@@ -56,6 +56,6 @@ public class EnemyManager : MonoBehaviour
     private void Place(Transform car, float z)
     {
         car.rotation = Quaternion.identity;
-        car.position = new Vector3((Random.Range(1, 6) - 3) * Controller.self.roadWide, 0, z);
+        car.position = new Vector3(Controller.self.TrackX(Random.Range(1, 6)), 0, z);
     }
 }

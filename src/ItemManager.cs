@@ -27,7 +27,7 @@ public class ItemManager : MonoBehaviour
             return;
         }
         int index = Random.Range(0, items.Length);
-        Vector3 pos = new Vector3((Random.Range(1, 6) - 3) * Controller.self.roadWide, 0.5f, Player.self.transform.position.z + aheadDis);
+        Vector3 pos = new Vector3(Controller.self.TrackX(Random.Range(1, 6)), 0.5f, Player.self.transform.position.z + aheadDis);
         item = (GameObject)Instantiate(items[index], pos, Quaternion.identity);
         ItemId = index + 1;
         isFirst = false;
