@@ -23,7 +23,7 @@ public class CnlotroCameraGuang : MonoBehaviour {
             if (IsShow == false)
             {
                 IsShow = true;
-                StartCoroutine(CarStart());
+                StartCoroutine("CarStart");
                 
             }
 
@@ -34,8 +34,9 @@ public class CnlotroCameraGuang : MonoBehaviour {
             if (IsShow == true)
             {
                 IsShow = false;
-                // Leaving the window hides both lights, so the next entry starts the sequence
-                // again.
+                // Leaving the window stops the sequence and hides both lights, so the next entry
+                // starts it again.
+                StopCoroutine("CarStart");
                 _transform.FindChild("Point_L").gameObject.SetActive(false);
                 _transform.FindChild("Point_R").gameObject.SetActive(false);
             }

@@ -306,7 +306,8 @@ public class PlaneMove : MonoBehaviour
         if (other.transform.tag == "mybomb")
         {
             SoundsManager.self.PlayPlaneBomb();
-            // Every hit starts a new smoke and recoil timer.
+            // Every hit restarts the smoke and recoil timer.
+            StopCoroutine("SetPlanebombsmoke");
             StartCoroutine("SetPlanebombsmoke");
             if (!IsPlaneSmokeStart)
             {
@@ -327,7 +328,11 @@ public class PlaneMove : MonoBehaviour
                     group1.animation.Play("fly4");
                     Debug.Log("animation.Playfly4");
                 }
-                StartCoroutine(PlanEnd());
+                // Only the third hit ends the fight; later hits during the wait or the fall do not.
+                if (PlanebeAttacttimes == 3)
+                {
+                    StartCoroutine(PlanEnd());
+                }
             }
             else
             {//否则会改变动画状态

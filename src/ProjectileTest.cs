@@ -80,6 +80,7 @@ public class ProjectileTest : MonoBehaviour
 		{
 			if (!startmove)
 			{
+				startmove = true;
 				move = true;
 				StartCoroutine("Shoot");
 

@@ -62,9 +62,11 @@ public class ReadyCameraFollow : MonoBehaviour {
 		if (GameReadyPanel.ScaleFlgIndex == -1) {
 			return;
 		}
-		// Alpha moves fadeSpeed per second, so a full fade takes one second. The clamp keeps it
-		// within 0..1.
-		currentAlpha += fadeDirection * fadeSpeed * Time.deltaTime;
+		// Alpha moves fadeSpeed per second, once a frame on the repaint, so a full fade takes one
+		// second. The clamp keeps it within 0..1.
+		if (Event.current.type == EventType.Repaint) {
+			currentAlpha += fadeDirection * fadeSpeed * Time.deltaTime;
+		}
 		currentAlpha = Mathf.Clamp01 (currentAlpha);
 		mycolor.a = currentAlpha;
 		GUI.color = mycolor;

@@ -90,6 +90,8 @@ public class TriggerCheck : MonoBehaviour
 					                    || (_transform.position.x <= -2 * this.roadwide && other.transform.position.x > _transform.position.x)) {
 					                       Player.powerup_jibian = true;
 										   outOfRoad = true;
+										   // No crash follows, so the crash flags set above are cleared at once.
+										   isTrigger = ObjectFollow.self.isBigTrigger = ObjectFollow.self.isSmallTrigger = false;
 					                } 
 								}
 								
@@ -110,7 +112,7 @@ public class TriggerCheck : MonoBehaviour
 							
 			
 							// The player is ahead of the enemy, a side hit.
-							if (other.transform.position.z > _transform.position.z) {
+							else if (other.transform.position.z > _transform.position.z) {
 								StartCoroutine (SideCollideAnimation (other.gameObject,_gameObject));
 							}
 

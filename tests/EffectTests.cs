@@ -49,6 +49,9 @@ public class EffectTests
         Race.Load();
         Transform parked = Race.Find("ParkedCar"), camera = Race.Find("Main Camera");
         GameObject light = parked.FindChild("Point_L").gameObject;
+        // The opening show takes the camera out of the window at once, and then back in.
+        Host.Run(0.05f);
+        SoundsManager.self.audio.lastOneShot = null;
         Race.Until(() => parked.position.z - camera.position.z < 12, 5);
         Host.Step();
         Assert.Equal("fadongji2", Race.LastSound());

@@ -53,9 +53,14 @@ public class PlaneTests
         float y = Plane.position.y;
         Host.Step();
         Assert.True(Plane.position.y < y);
+        // A fourth bomb hits as the plane falls.
+        Object.Instantiate(Bombs.bomb, Plane.position, Quaternion.identity);
         Race.Until(() => PlaneMove.PlaneState == 0);
         Assert.True(Race.Find("Plane/explosion15").gameObject.activeSelf);
         Assert.True(GameObject.Find("coinPlane(Clone)") || GameObject.Find("coinPlane2(Clone)"));
+        // It does not crash the plane a second time.
+        Race.Until(() => PlaneMove.PlaneState != 0 || Time.time > crash + 3, 3);
+        Assert.Equal(0, PlaneMove.PlaneState);
 
         // Traffic and items come back 10 s after the crash began.
         Race.Until(() => Time.time > crash + 10.05f);

@@ -59,6 +59,15 @@ public class TrafficTests
         car = Race.Place("che3", 0, -2.3f);
         Host.Run(1);
         Assert.Equal(-2.1f, car.transform.position.x, 2);
+
+        // A rear-end hit is no side hit, even when the player has passed the car by the end of the
+        // crash (ID 100 keeps it behind).
+        Race.Start();
+        car = Race.Place("che2", 0.5f, 2.3f);
+        car.GetComponent<EnemyAI>().ID = 100;
+        Host.Run(2.5f);
+        Assert.True(car.transform.position.z < Race.Car.position.z);
+        Assert.Equal(0.5f + 2.1f, car.transform.position.x, 2);
     }
 
     [Fact]
@@ -110,6 +119,7 @@ public class TrafficTests
         Assert.True(GameObject.Find("tire(Clone)"));
         Host.Run(0.25f);
         Assert.False(Player.powerup_jibian);
+        Assert.False(TriggerCheck.isTrigger || ObjectFollow.self.isBigTrigger || ObjectFollow.self.isSmallTrigger);
         Race.Until(() => car.transform.position.y == 0, 1);
         Assert.True(car.transform.position.z - Race.Car.position.z >= EnemyManager.self.firstDis);
     }

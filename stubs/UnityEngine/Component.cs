@@ -37,6 +37,7 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
+        internal string method;
         internal float wakeAt;
         internal int frame;
     }
@@ -57,7 +58,17 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine((IEnumerator)Host.Call(this, methodName));
+            Coroutine c = StartCoroutine((IEnumerator)Host.Call(this, methodName));
+            c.method = methodName;
+            return c;
+        }
+
+        /// <summary>
+        /// Stops this behaviour's coroutines that were started by this method name.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            Host.Stop(this, methodName);
         }
     }
 

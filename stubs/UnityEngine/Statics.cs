@@ -62,6 +62,21 @@ namespace UnityEngine
         public static int height { get { return 480; } }
     }
 
+    public enum EventType
+    {
+        Layout,
+        Repaint
+    }
+
+    /// <summary>
+    /// The GUI event that OnGUI is called for; Host sends a Layout and then a Repaint each frame.
+    /// </summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type;
+    }
+
     public static class GUI
     {
         public static Color color = new Color(1, 1, 1, 1);
