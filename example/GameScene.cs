@@ -175,8 +175,8 @@ public static class GameScene
         GameObject jiasu = Make("JiasuManager", null, typeof(JiasuManager));
         jiasu.GetComponent<JiasuManager>().effect = Hidden(Make("effect", jiasu));
 
-        GameObject parked = At(Make("ParkedCar", null, typeof(CnlotroCameraGuang)), 6, 0, 2);
-        parked.GetComponent<CnlotroCameraGuang>().targetCamera = camera;
+        GameObject parked = At(Make("ParkedCar", null, typeof(ControlCameraGuang)), 6, 0, 2);
+        parked.GetComponent<ControlCameraGuang>().targetCamera = camera;
         Hidden(Make("Point_L", parked));
         Hidden(Make("Point_R", parked));
 

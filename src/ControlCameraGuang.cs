@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class CnlotroCameraGuang : MonoBehaviour {
+public class ControlCameraGuang : MonoBehaviour {
 
     public GameObject targetCamera;
     private Transform _transform;
