@@ -221,11 +221,11 @@ public class PlaneMove : MonoBehaviour
                     // Range(int, int) returns 0 to 5, so each coin prefab has an even chance.
                     if (UnityEngine.Random.Range(0, 6) > 2)
                     {
-                        GameObject obj = (GameObject)Instantiate(coinPlane, new Vector3(0, 0.5f, _transform.position.z), Quaternion.Euler(0, 0, 0));
+                        Instantiate(coinPlane, new Vector3(0, 0.5f, _transform.position.z), Quaternion.Euler(0, 0, 0));
                     }
                     else
                     {
-                        GameObject obj = (GameObject)Instantiate(coinPlane2, new Vector3(0, 0.5f, _transform.position.z), Quaternion.Euler(0, 0, 0));
+                        Instantiate(coinPlane2, new Vector3(0, 0.5f, _transform.position.z), Quaternion.Euler(0, 0, 0));
                     }
                    
 

@@ -74,7 +74,6 @@ public class RoadManager : MonoBehaviour
         }
 
         int i,j;
-        int id = 0;
         GameObject curRoad = null;
         for (i = 0; i < RoadNum; i++)
         {
@@ -104,7 +103,6 @@ public class RoadManager : MonoBehaviour
                 curRoad.GetComponent<SmoothMove>().type = i + 1;
                 curRoad.GetComponent<SmoothMove>().index = j;
                 road.Add(curRoad);
-                id++;
             }
             roadArr.Add(road);
         }
@@ -283,13 +281,6 @@ public class RoadManager : MonoBehaviour
 
 
         roadRMV.transform.position = new Vector3(roadRMV.transform.position.x, roadRMV.transform.position.y, roadPre.transform.FindChild("end").position.z);
-
-        if (id == 4)
-        {
-            id = 0;
-        }
-        roadTmp = (System.Collections.ArrayList)roadArr[id];
-        roadRMV = (GameObject)roadTmp[index];
     }
 
     /// <summary>

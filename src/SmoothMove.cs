@@ -89,12 +89,6 @@ public class SmoothMove : MonoBehaviour
                 // A segment more than 300 units behind the player gets recycled ahead.
                 if (player.transform.position.z - _transform.position.z > 300)
                 {
-                    int id = (type + 1) % 4;
-                    if (id == 0)
-                    {
-                        id = 4;
-                    }
-
                     RoadManager.self.UpdateRoad(type, index);
                 }
             }
