@@ -275,7 +275,7 @@ public class RoadManager : MonoBehaviour
         roadTmp = (System.Collections.ArrayList)roadArr[id - 1];
         roadRMV = (GameObject)roadTmp[index];
 
-        System.Collections.ArrayList preIndex = GetNextRoadIndex(id, index);
+        System.Collections.ArrayList preIndex = GetPreRoadIndex(id, index);
         roadTmp = (System.Collections.ArrayList)roadArr[(int)preIndex[0]];
         GameObject roadPre = (GameObject)roadTmp[(int)preIndex[1]];
 
@@ -287,7 +287,7 @@ public class RoadManager : MonoBehaviour
     /// Returns the [group, index] of the cyclic predecessor as 0-based values. Index 0 wraps back
     /// to the last segment of the previous group, and group 1 wraps to group RoadNum.
     /// </summary>
-    private System.Collections.ArrayList GetNextRoadIndex(int id, int index)
+    private System.Collections.ArrayList GetPreRoadIndex(int id, int index)
     {
         System.Collections.ArrayList list = new System.Collections.ArrayList();
 
