@@ -9,8 +9,8 @@ using UnityEngine;
 /// </summary>
 public static class GameScene
 {
-    // One road segment; 16 make a group of RoadManager.RoadOffset.
-    const float SegmentLength = 217.2f / 16;
+    // One road segment of a group.
+    static readonly float SegmentLength = RoadManager.RoadOffset / RoadManager.ROAD_SINGLE_NUM;
 
     public static GameObject Make(string name, GameObject parent = null, params Type[] components)
     {
@@ -108,12 +108,13 @@ public static class GameScene
         GameObject sparks = Host.Prefab(Make("sparks", null, typeof(ParticleSystem)));
         Transform tire = Host.Prefab(Make("tire", null, typeof(TireTransform))).transform;
         GameObject enemy = Make("Enemy", null, typeof(EnemyManager));
+        EnemyManager traffic = enemy.GetComponent<EnemyManager>();
         string[,] cars = { { "che1", "saiche1" }, { "che2", "pika1" }, { "che3", "paoche1" }, { "che4", "kache1" }, { "che5", "chanche1" }, { "che6", "paoche2" } };
         int[] ids = { 1, 2, 5, 3, 4, 6 };
         for (int i = 0; i < ids.Length; i++)
         {
             // Ahead of the player on the road, clear of its car, until EnemyManager.Reset places it.
-            GameObject car = At(Make(cars[i, 0], enemy, typeof(TriggerCheck), typeof(EnemyAI), typeof(Move)), 0, 0, 250 + 45 * i);
+            GameObject car = At(Make(cars[i, 0], enemy, typeof(TriggerCheck), typeof(EnemyAI), typeof(Move)), 0, 0, traffic.firstDis + traffic.spacing * i);
             car.tag = "Enemy";
             Box(car, 1.2f, 1, 2.6f);
             Make(cars[i, 1], car, typeof(Animation));
@@ -144,7 +145,7 @@ public static class GameScene
         SoundsManager sounds = Make("SoundsManager", null, typeof(AudioSource), typeof(SoundsManager)).GetComponent<SoundsManager>();
         Fill(sounds, name => new AudioClip { name = name });
         sounds.haha = new AudioClip[6];
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < sounds.haha.Length; i++)
         {
             sounds.haha[i] = new AudioClip { name = "haha" + i };
         }
