@@ -110,7 +110,7 @@ public class SmoothMove : MonoBehaviour
                 float dis = _transform.position.z - player.transform.position.z;
                 if (dis < 2)
                 {
-                    if (type < 4)
+                    if (type < RoadManager.RoadNum)
                     {
                         RoadManager.self.changePlaneBG(type);
                     }
