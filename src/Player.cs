@@ -71,7 +71,7 @@ public class Player : MonoBehaviour
     public static float gameTime = 0;
     public static int distance = 0;
     private float pdistance = 0;
-    public static int num;
+    public static int oilStationGroup;
     private CarModel carData;
     public static int gameState;
     public static float ratio = 0;
@@ -196,9 +196,9 @@ public class Player : MonoBehaviour
         distance = 0;
         getCoin = 0;
         items = 0;
-        // Starts the oil station cycle on segment group 1; SmoothMove moves num 1→2→3→4→1 as each
+        // Starts the oil station cycle on segment group 1; SmoothMove moves oilStationGroup 1→2→3→4→1 as each
         // station is passed.
-        num = 1;
+        oilStationGroup = 1;
 
         powerup_invincible = false;
 

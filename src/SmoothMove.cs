@@ -28,9 +28,9 @@ public class SmoothMove : MonoBehaviour
         addLifeValue = 40 > 55 - Player.distance / 1500 ? 35 : 55 - Player.distance / 3000;
         if (Player.gameState == Constant.State_Normal)
         {
-            // The oil station sits on segment 14 of the group matching Player.num; advancing num
+            // The oil station sits on segment 14 of the group matching Player.oilStationGroup; advancing it
             // means each station pays out only once per lap.
-            if (Player.num == 2 && type == 2 && index == 14)
+            if (Player.oilStationGroup == 2 && type == 2 && index == 14)
             {
 
                 if (isFirst)
@@ -44,10 +44,10 @@ public class SmoothMove : MonoBehaviour
                 {
 
                     AfterPassOilStation();
-                    Player.num = 3;
+                    Player.oilStationGroup = 3;
                 }
             }
-            if (Player.num == 3 && type == 3 && index == 14)
+            if (Player.oilStationGroup == 3 && type == 3 && index == 14)
             {
 
 
@@ -56,10 +56,10 @@ public class SmoothMove : MonoBehaviour
                 if (dis < 5)
                 {
                     AfterPassOilStation();
-                    Player.num = 4;
+                    Player.oilStationGroup = 4;
                 }
             }
-            if (Player.num == 4 && type == 4 && index == 14)
+            if (Player.oilStationGroup == 4 && type == 4 && index == 14)
             {
 
                 MainGameUI._giftDis = GameConfig.roadLifeDis[RoadManager.RoadRandom, type - 1];
@@ -67,10 +67,10 @@ public class SmoothMove : MonoBehaviour
                 if (dis < 5)
                 {
                     AfterPassOilStation();
-                    Player.num = 1;
+                    Player.oilStationGroup = 1;
                 }
             }
-            if (Player.num == 1 && type == 1 && index == 14)
+            if (Player.oilStationGroup == 1 && type == 1 && index == 14)
             {
 
 
@@ -80,7 +80,7 @@ public class SmoothMove : MonoBehaviour
                 if (dis < 5)
                 {
                     AfterPassOilStation();
-                    Player.num = 2;
+                    Player.oilStationGroup = 2;
                 }
             }
 

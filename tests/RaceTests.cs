@@ -191,13 +191,13 @@ public class RaceTests
     public void OilStations_RefuelInTurnOneToFour()
     {
         Race.Start();
-        Assert.Equal(1, Player.num);
+        Assert.Equal(1, Player.oilStationGroup);
         foreach (int next in new[] { 2, 3, 4, 1 })
         {
             float life = 0;
             Race.Until(() =>
             {
-                bool passed = Player.num == next;
+                bool passed = Player.oilStationGroup == next;
                 if (!passed)
                 {
                     life = Player.life;
