@@ -31,7 +31,7 @@ public class PlaneMove : MonoBehaviour
     public static bool IsPlaneStart = false;//用于判断是否到点，开始飞机的运动状态
     public static bool IsPlaneSmokeStart = false;//用于判断飞机是否开始爆炸
     public static int PlanebeAttacttimes = 0;//用于记录飞机被攻击的次数
-    private float Zflg = 0f;//保持Z轴摄像头的距离在一直移动
+    private float aheadDistance = 0f;//保持Z轴摄像头的距离在一直移动
     public static PlaneMove self = null;//自身静态变量
 
     private ParticleSystem WFX_Nuke;  //工具摧毁的特效
@@ -82,29 +82,29 @@ public class PlaneMove : MonoBehaviour
     }
 
 
-    private float Zflg3 = 40; 
+    private float leaveAheadDistance = 40; 
     private float Y_plane = 10f;//飞机初始位置
 
 
 
     /// <summary>
-    /// All steps are per frame, not per second. Approach adds 0.25 to Zflg each frame, so going
+    /// All steps are per frame, not per second. Approach adds 0.25 to aheadDistance each frame, so going
     /// from 0 to 40 takes 160 frames.
     /// </summary>
     private void ai_plane2() 
     {
         switch (PlaneState) 
         { 
-            case 0: Zflg = 0; break;
+            case 0: aheadDistance = 0; break;
             case 1://出现过程
-                if (Zflg < 40) //出现过程往前移动
+                if (aheadDistance < 40) //出现过程往前移动
                 { 
-                    Zflg += 0.25f;
+                    aheadDistance += 0.25f;
                     if (IsRightRun)
                     {
                         if (_transform.position.x < 4f)
                         {
-                            _transform.position = new Vector3(_transform.position.x + 0.1f, Y_plane, target.transform.position.z + Zflg);
+                            _transform.position = new Vector3(_transform.position.x + 0.1f, Y_plane, target.transform.position.z + aheadDistance);
                         }
                         else 
                         {
@@ -115,7 +115,7 @@ public class PlaneMove : MonoBehaviour
                     {
                         if (_transform.position.x > -4f)
                         {
-                            _transform.position = new Vector3(_transform.position.x - 0.1f, Y_plane, target.transform.position.z + Zflg);
+                            _transform.position = new Vector3(_transform.position.x - 0.1f, Y_plane, target.transform.position.z + aheadDistance);
                         }
                         else 
                         {
@@ -128,9 +128,9 @@ public class PlaneMove : MonoBehaviour
                 {
                 // Snap to exactly 40 so that state 2 keeps the plane 40 ahead of the player, less
                 // any recoil.
-                Zflg = 40;
+                aheadDistance = 40;
                 PlaneState = 2;
-                    _transform.position = new Vector3(_transform.position.x, Y_plane, target.transform.position.z + Zflg);
+                    _transform.position = new Vector3(_transform.position.x, Y_plane, target.transform.position.z + aheadDistance);
             
                 }
                 break;
@@ -169,7 +169,7 @@ public class PlaneMove : MonoBehaviour
                 {
                     if (_transform.position.x < 3f)
                     {
-                        _transform.position = new Vector3(_transform.position.x + 0.05f, _transform.position.y, target.transform.position.z + Zflg - plane_currentDistance);
+                        _transform.position = new Vector3(_transform.position.x + 0.05f, _transform.position.y, target.transform.position.z + aheadDistance - plane_currentDistance);
                     }
                     else
                     {
@@ -180,7 +180,7 @@ public class PlaneMove : MonoBehaviour
                 {
                     if (_transform.position.x > -3f)
                     {
-                        _transform.position = new Vector3(_transform.position.x - 0.05f, _transform.position.y, target.transform.position.z + Zflg - plane_currentDistance);
+                        _transform.position = new Vector3(_transform.position.x - 0.05f, _transform.position.y, target.transform.position.z + aheadDistance - plane_currentDistance);
                     }
                     else
                     {
@@ -189,7 +189,7 @@ public class PlaneMove : MonoBehaviour
                 }
                 // Z is applied again on every frame, including the frame the sway direction flips,
                 // so the plane never drops behind the player.
-                _transform.position = new Vector3(_transform.position.x, _transform.position.y, target.transform.position.z + Zflg - plane_currentDistance);//会根据用户的坐标位置一直变化状态
+                _transform.position = new Vector3(_transform.position.x, _transform.position.y, target.transform.position.z + aheadDistance - plane_currentDistance);//会根据用户的坐标位置一直变化状态
                 break;
             case 3://消失
                 // The plane sinks 0.3 a frame while pulling ahead 0.3 a frame. From height 10 that
@@ -197,14 +197,14 @@ public class PlaneMove : MonoBehaviour
                 if (_transform.position.y > 0)
                 {
 
-                    Zflg3 += 0.3f;
-                    _transform.position = new Vector3(_transform.position.x, _transform.position.y - 0.3f, target.transform.position.z + Zflg3);
+                    leaveAheadDistance += 0.3f;
+                    _transform.position = new Vector3(_transform.position.x, _transform.position.y - 0.3f, target.transform.position.z + leaveAheadDistance);
                 }
                 else 
                 {
                     // The shared statics are reset so the next appearance starts from zero hits
                     // with no smoke.
-                    Zflg3 = 40;
+                    leaveAheadDistance = 40;
                     PlaneState = 0;
                     PlanebeAttacttimes = 0;
                     IsPlaneSmokeStart = false;
@@ -236,16 +236,16 @@ public class PlaneMove : MonoBehaviour
                 if (_transform.position.y < 40)
                 {
 
-                    Zflg3 += 0.3f;
-                    _transform.position = new Vector3(_transform.position.x + 0.3f, _transform.position.y + 0.2f, target.transform.position.z + Zflg3);
+                    leaveAheadDistance += 0.3f;
+                    _transform.position = new Vector3(_transform.position.x + 0.3f, _transform.position.y + 0.2f, target.transform.position.z + leaveAheadDistance);
                 }
                 else
                 {
-                    Zflg3 = 40;
+                    leaveAheadDistance = 40;
                     PlaneState = 0;
                     PlanebeAttacttimes = 0;
                     // x is reset to 0 so the next entry starts centred.
-                    _transform.position = new Vector3(0, _transform.position.y + 0.2f, target.transform.position.z + Zflg3);
+                    _transform.position = new Vector3(0, _transform.position.y + 0.2f, target.transform.position.z + leaveAheadDistance);
                     IsPlaneSmokeStart = false;
                     smoke.SetActive(false);
                     group1.SetActive(false);
@@ -256,23 +256,23 @@ public class PlaneMove : MonoBehaviour
                 }
                 break;
             // Entering mode shows the model and keeps the music on. It hands over to state 1 as
-            // soon as "fly" is not playing, whatever Zflg has reached.
+            // soon as "fly" is not playing, whatever aheadDistance has reached.
             case 5:
                 group1.SetActive(true);
                 if(!music.isPlaying)
                 {
                     music.Play();
                 }
-                if (Zflg < 20)
+                if (aheadDistance < 20)
                 {
-                    Zflg +=0.5F;
+                    aheadDistance +=0.5F;
 
                     if (!group1.animation.IsPlaying("fly"))
                     {
                         PlaneState = 1;
                         group1.animation.Play("fly2");
                     }
-                    _transform.position = new Vector3(_transform.position.x, Y_plane, target.transform.position.z + Zflg);
+                    _transform.position = new Vector3(_transform.position.x, Y_plane, target.transform.position.z + aheadDistance);
                 }
                 else
                 {
@@ -281,7 +281,7 @@ public class PlaneMove : MonoBehaviour
                         PlaneState = 1;
                         group1.animation.Play("fly2");
                     }
-                    _transform.position = new Vector3(_transform.position.x, Y_plane, target.transform.position.z + Zflg);
+                    _transform.position = new Vector3(_transform.position.x, Y_plane, target.transform.position.z + aheadDistance);
                 }
                 break;
         }
